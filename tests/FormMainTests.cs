@@ -150,26 +150,30 @@ namespace AT32MCU_AddOn_ToIAR.Tests
             Assert.True(File.Exists(Path.Combine(family, "AT32F403CBT6_v2.i79")));
         }
 
-        [Fact]
-        public void DestinationComesFromRegistryWhenTheFolderExists()
+        // Writes InstallPath under a new Locations subkey and returns the box of a new FormMain.
+        private static string DestinationFromRegistry(string installPath)
         {
-            const string locations = "software\\IAR Systems\\Embedded Workbench\\5.0\\Locations";
-            string subKey = locations + "\\" + Path.GetRandomFileName();
-            Directory.CreateDirectory(dest);
+            string subKey = "software\\IAR Systems\\Embedded Workbench\\5.0\\Locations\\" + Path.GetRandomFileName();
             try
             {
-                foreach (string path in new[] { dest, dest + "-missing" })
-                {
-                    using (RegistryKey key = Registry.LocalMachine.CreateSubKey(subKey))
-                        key.SetValue("InstallPath", path);
-                    using (FormMain other = new FormMain())
-                        Assert.Equal(path == dest ? dest : "", Field<TextBox>(other, "textBox1").Text);
-                }
+                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(subKey))
+                    key.SetValue("InstallPath", installPath);
+                using (FormMain other = new FormMain())
+                    return Field<TextBox>(other, "textBox1").Text;
             }
             finally
             {
                 Registry.LocalMachine.DeleteSubKeyTree(subKey);
             }
+        }
+
+        [Fact]
+        public void DestinationComesFromRegistryWhenTheFolderExists()
+        {
+            Directory.CreateDirectory(dest);
+
+            Assert.Equal(dest, DestinationFromRegistry(dest));
+            Assert.Equal("", DestinationFromRegistry(dest + "-missing"));
         }
 
         [Fact]
