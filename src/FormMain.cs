@@ -53,9 +53,9 @@ namespace AT32MCU_AddOn_ToIAR
                 // and ends in the catch, which returns empty.
                 foreach (string subKeyName in localMachine.OpenSubKey("software\\IAR Systems\\Embedded Workbench\\5.0\\Locations").GetSubKeyNames())
                 {
-                    // A subkey without an InstallPath value also throws here. That ends the search
-                    // with an empty result rather than trying the next subkey.
-                    str = localMachine.OpenSubKey(str1 + "\\" + subKeyName).GetValue("InstallPath").ToString();
+                    // A subkey without an InstallPath value gives an empty path, and the search goes
+                    // on with the next subkey.
+                    str = Convert.ToString(localMachine.OpenSubKey(str1 + "\\" + subKeyName).GetValue("InstallPath"));
                     localMachine.Close();
                     if (Directory.Exists(str))
                         return str;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -151,20 +152,35 @@ namespace AT32MCU_AddOn_ToIAR.Tests
         }
 
         // Writes InstallPath under a new Locations subkey and returns the box of a new FormMain.
-        private static string DestinationFromRegistry(string installPath)
+        // With afterKeyWithoutPath, subkeys without InstallPath are added until one is listed first.
+        private static string DestinationFromRegistry(string installPath, bool afterKeyWithoutPath = false)
         {
-            string subKey = "software\\IAR Systems\\Embedded Workbench\\5.0\\Locations\\" + Path.GetRandomFileName();
+            string locations = "software\\IAR Systems\\Embedded Workbench\\5.0\\Locations\\";
+            string subKey = Path.GetRandomFileName();
+            List<string> created = new List<string> { subKey };
             try
             {
-                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(subKey))
+                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(locations + subKey))
                     key.SetValue("InstallPath", installPath);
+                while (afterKeyWithoutPath && Array.IndexOf(SubKeyNames(locations), created.Last()) >= Array.IndexOf(SubKeyNames(locations), subKey))
+                {
+                    created.Add(Path.GetRandomFileName());
+                    Registry.LocalMachine.CreateSubKey(locations + created.Last()).Close();
+                }
                 using (FormMain other = new FormMain())
                     return Field<TextBox>(other, "textBox1").Text;
             }
             finally
             {
-                Registry.LocalMachine.DeleteSubKeyTree(subKey);
+                foreach (string name in created)
+                    Registry.LocalMachine.DeleteSubKeyTree(locations + name);
             }
+        }
+
+        private static string[] SubKeyNames(string key)
+        {
+            using (RegistryKey opened = Registry.LocalMachine.OpenSubKey(key))
+                return opened.GetSubKeyNames();
         }
 
         [Fact]
@@ -174,6 +190,7 @@ namespace AT32MCU_AddOn_ToIAR.Tests
 
             Assert.Equal(dest, DestinationFromRegistry(dest));
             Assert.Equal("", DestinationFromRegistry(dest + "-missing"));
+            Assert.Equal(dest, DestinationFromRegistry(dest, true));
         }
 
         [Fact]
