@@ -162,7 +162,7 @@ namespace AT32MCU_AddOn_ToIAR.Tests
             {
                 using (RegistryKey key = Registry.LocalMachine.CreateSubKey(locations + subKey))
                     key.SetValue("InstallPath", installPath);
-                while (afterKeyWithoutPath && Array.IndexOf(SubKeyNames(locations), created.Last()) >= Array.IndexOf(SubKeyNames(locations), subKey))
+                while (afterKeyWithoutPath && !ListedBefore(locations, created.Last(), subKey))
                 {
                     created.Add(Path.GetRandomFileName());
                     Registry.LocalMachine.CreateSubKey(locations + created.Last()).Close();
@@ -177,10 +177,14 @@ namespace AT32MCU_AddOn_ToIAR.Tests
             }
         }
 
-        private static string[] SubKeyNames(string key)
+        // Whether the registry lists subkey first before subkey second under key.
+        private static bool ListedBefore(string key, string first, string second)
         {
             using (RegistryKey opened = Registry.LocalMachine.OpenSubKey(key))
-                return opened.GetSubKeyNames();
+            {
+                string[] names = opened.GetSubKeyNames();
+                return Array.IndexOf(names, first) < Array.IndexOf(names, second);
+            }
         }
 
         [Fact]
