@@ -1429,7 +1429,7 @@ namespace AT32MCU_AddOn_ToIAR
             // FileMode.Create truncates an existing file, so running setup again overwrites
             // earlier copies instead of failing.
             FileStream fileStream = new FileStream(filepath, FileMode.Create);
-            BinaryWriter binaryWriter = new BinaryWriter((Stream)fileStream);
+            BinaryWriter binaryWriter = new BinaryWriter(fileStream);
             binaryWriter.Write(buffer);
             binaryWriter.Close();
             fileStream.Close();
@@ -1465,7 +1465,7 @@ namespace AT32MCU_AddOn_ToIAR
             this.groupBox1.SuspendLayout();
             this.groupBox2.SuspendLayout();
             this.SuspendLayout();
-            this.groupBox1.Controls.Add((Control)this.label1);
+            this.groupBox1.Controls.Add(this.label1);
             this.groupBox1.Font = new Font("Verdana", 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             this.groupBox1.Location = new Point(26, 12);
             this.groupBox1.Name = "groupBox1";
@@ -1501,8 +1501,8 @@ namespace AT32MCU_AddOn_ToIAR
             this.label4.Size = new Size(152, 13);
             this.label4.TabIndex = 3;
             this.label4.Text = "and select another folder.";
-            this.groupBox2.Controls.Add((Control)this.button_Browse);
-            this.groupBox2.Controls.Add((Control)this.textBox1);
+            this.groupBox2.Controls.Add(this.button_Browse);
+            this.groupBox2.Controls.Add(this.textBox1);
             this.groupBox2.Font = new Font("Verdana", 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             this.groupBox2.Location = new Point(24, 172);
             this.groupBox2.Name = "groupBox2";
@@ -1565,17 +1565,17 @@ namespace AT32MCU_AddOn_ToIAR
             this.AutoScaleDimensions = new SizeF(6f, 12f);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(609, 350);
-            this.Controls.Add((Control)this.label_finish);
-            this.Controls.Add((Control)this.label_persent);
-            this.Controls.Add((Control)this.button_Cancel);
-            this.Controls.Add((Control)this.button_Start);
-            this.Controls.Add((Control)this.progressBar1);
-            this.Controls.Add((Control)this.label5);
-            this.Controls.Add((Control)this.groupBox2);
-            this.Controls.Add((Control)this.label4);
-            this.Controls.Add((Control)this.label3);
-            this.Controls.Add((Control)this.label2);
-            this.Controls.Add((Control)this.groupBox1);
+            this.Controls.Add(this.label_finish);
+            this.Controls.Add(this.label_persent);
+            this.Controls.Add(this.button_Cancel);
+            this.Controls.Add(this.button_Start);
+            this.Controls.Add(this.progressBar1);
+            this.Controls.Add(this.label5);
+            this.Controls.Add(this.groupBox2);
+            this.Controls.Add(this.label4);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.groupBox1);
             this.FormBorderStyle = FormBorderStyle.FixedSingle;
             this.Icon = (Icon)resources.GetObject("$this.Icon");
             this.MaximizeBox = false;
