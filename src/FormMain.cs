@@ -35,30 +35,30 @@ namespace AT32MCU_AddOn_ToIAR
         public FormMain()
         {
             this.InitializeComponent();
-            this.textBox1.Text = this.ReadRegeditForJlinkPath();
+            this.textBox1.Text = this.ReadRegistryForIarPath();
         }
 
         /// <summary>
         /// Returns the first InstallPath, under the Locations key, that names an existing
         /// directory, or an empty string.
         /// </summary>
-        private string ReadRegeditForJlinkPath()
+        private string ReadRegistryForIarPath()
         {
-            string str = string.Empty;
+            string installPath = string.Empty;
             Microsoft.Win32.RegistryKey localMachine = Microsoft.Win32.Registry.LocalMachine;
             try
             {
-                string str1 = "software\\IAR Systems\\Embedded Workbench\\5.0\\Locations";
+                string locationsKeyName = "software\\IAR Systems\\Embedded Workbench\\5.0\\Locations";
                 // A missing Locations key makes OpenSubKey return null. The call on it then throws
                 // and ends in the catch, which returns empty.
-                foreach (string subKeyName in localMachine.OpenSubKey("software\\IAR Systems\\Embedded Workbench\\5.0\\Locations").GetSubKeyNames())
+                foreach (string subKeyName in localMachine.OpenSubKey(locationsKeyName).GetSubKeyNames())
                 {
                     // A subkey without an InstallPath value gives an empty path, and the search goes
                     // on with the next subkey.
-                    str = Convert.ToString(localMachine.OpenSubKey(str1 + "\\" + subKeyName).GetValue("InstallPath"));
+                    installPath = Convert.ToString(localMachine.OpenSubKey(locationsKeyName + "\\" + subKeyName).GetValue("InstallPath"));
                     localMachine.Close();
-                    if (Directory.Exists(str))
-                        return str;
+                    if (Directory.Exists(installPath))
+                        return installPath;
                 }
                 // No subkey had an existing directory. The empty result leaves textBox1 blank, so
                 // the user has to browse.
