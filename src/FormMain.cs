@@ -275,7 +275,7 @@ namespace AT32MCU_AddOn_ToIAR
         /// </summary>
         private void CopyFile_OldV1_devices(string dstDirPos)
         {
-            int fileCounter = 0;
+            int folderCounter = 0;
 
             DirectoryInfo dir1_info = new DirectoryInfo(dstDirPos);
             // First pass: delete any earlier archived copy with the same name. Directory.Move
@@ -285,7 +285,7 @@ namespace AT32MCU_AddOn_ToIAR
             {
                 if (info.Name != "AT32F4xx_V1")
                 {
-                    fileCounter++;
+                    folderCounter++;
                     string destinationDirName1 = dstDirPos + "\\AT32F4xx_V1\\" + info.Name;
                     if (Directory.Exists(destinationDirName1))
                         Directory.Delete(destinationDirName1, true);
@@ -293,7 +293,7 @@ namespace AT32MCU_AddOn_ToIAR
             }
 
             // Nothing to move, so the AT32F4xx_V1 folder is not created either.
-            if (fileCounter == 0)
+            if (folderCounter == 0)
                 return;
 
             string dir1 = dstDirPos + "\\AT32F4xx_V1";
@@ -1328,13 +1328,13 @@ namespace AT32MCU_AddOn_ToIAR
         }
 
         /// <summary>
-        /// Creates dtr\MCUName and writes "Flash" + MCUName + ".board" and ".flash" into it. That
-        /// is two progress steps per call. For example, "AT32F415K8U7-4" gives
+        /// Creates dstDirPos\MCUName and writes "Flash" + MCUName + ".board" and ".flash" into it.
+        /// That is two progress steps per call. For example, "AT32F415K8U7-4" gives
         /// FlashAT32F415K8U7-4.board and FlashAT32F415K8U7-4.flash.
         /// </summary>
-        private void AddFlashLoader(string dtr, string MCUName)
+        private void AddFlashLoader(string dstDirPos, string MCUName)
         {
-            string newpath = dtr + "\\" + MCUName;
+            string newpath = dstDirPos + "\\" + MCUName;
             if(!Directory.Exists(newpath))
                 Directory.CreateDirectory(newpath);
             
